@@ -17,8 +17,9 @@ public class FlappCableBehavior : MonoBehaviour {
 			rigidbody2D.AddForce(new Vector2(0, 400));
 		}
 		
-		// pos is a local copy and is never written back, so the camera does not move.
+		// The camera keeps its x and z and follows this object's height.
 		Vector3 pos = MainCamera.camera.transform.position;
 		pos.Set(MainCamera.transform.position.x, transform.position.y, MainCamera.transform.position.z);
+		MainCamera.transform.position = pos;
 	}
 }

@@ -50,8 +50,9 @@ public class MainGameBehavior : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Angst rises by one point per second of play; TimeLimit is never compared with it.
+		// Angst rises by one point per second of play; past TimeLimit the attempt has failed.
 		duration += Time.deltaTime;
+		if(duration > TimeLimit) bFailed = true;
 	}
 	
 	void OnGUI() {

@@ -22,8 +22,6 @@ namespace UnityEngine
 		public static Vector2 operator *( Vector2 a, float d ) { return new Vector2( a.x * d, a.y * d ); }
 		public static implicit operator Vector3( Vector2 v ) { return new Vector3( v.x, v.y, 0 ); }
 		public static implicit operator Vector2( Vector3 v ) { return new Vector2( v.x, v.y ); }
-
-		public override string ToString() { return ( (Vector3)this ).ToString(); }
 	}
 
 	public struct Vector3
@@ -108,7 +106,6 @@ namespace UnityEngine
 		public static Vector3 operator -( Vector3 a, Vector3 b ) { return new Vector3( a.x - b.x, a.y - b.y, a.z - b.z ); }
 		public static Vector3 operator -( Vector3 a ) { return new Vector3( -a.x, -a.y, -a.z ); }
 		public static Vector3 operator *( Vector3 a, float d ) { return new Vector3( a.x * d, a.y * d, a.z * d ); }
-		public static Vector3 operator *( float d, Vector3 a ) { return a * d; }
 		public static Vector3 operator /( Vector3 a, float d ) { return new Vector3( a.x / d, a.y / d, a.z / d ); }
 		public static bool operator ==( Vector3 a, Vector3 b ) { return ( a - b ).sqrMagnitude < 1e-10f; }
 		public static bool operator !=( Vector3 a, Vector3 b ) { return !( a == b ); }
@@ -213,7 +210,6 @@ namespace UnityEngine
 		public static float Abs( float f ) { return Math.Abs( f ); }
 		public static float Sqrt( float f ) { return (float)Math.Sqrt( f ); }
 		public static float Max( float a, float b ) { return Math.Max( a, b ); }
-		public static float Min( float a, float b ) { return Math.Min( a, b ); }
 
 		/// <summary>
 		/// 1 for zero and above, -1 below.

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -52,6 +54,25 @@ public class LevelTests
 		Do( "wait 0.3" );
 		Assert.Equal( "menu2Reworking", Application.loadedLevelName );
 		Assert.Same( scoring, Scoring.gameObject );
+	}
+
+	[Fact]
+	public void UnknownCommandsAndNamesAreReportedAndTheGameGoesOn()
+	{
+		Program.Start( "menu2Reworking" );
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut( output );
+		try
+		{
+			Do( "jump", "press nobody", "wait soon", "press start" );
+		}
+		finally
+		{
+			Console.SetOut( console );
+		}
+		Assert.Equal( new[] { "Unknown command: jump", "No active object named nobody", "Can't read: wait soon" }, output.ToString().Split( Environment.NewLine, StringSplitOptions.RemoveEmptyEntries ) );
+		Assert.NotNull( GameObject.Find( "disconnect" ) );
 	}
 
 	[Fact]

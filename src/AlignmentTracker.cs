@@ -24,7 +24,7 @@ public class AlignmentTracker : MonoBehaviour
 		if( Time.deltaTime == 0 ) return;
 
 		Vector3 velocity = ( transform.position - lastPosition ) / Time.deltaTime;
-		velocitySmoothed = velocitySmoothed + ( velocity - velocitySmoothed ) * smoothing;
+		velocitySmoothed += ( velocity - velocitySmoothed ) * smoothing;
 		lastPosition = transform.position;
 	}
 }

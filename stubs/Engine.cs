@@ -131,11 +131,7 @@ namespace UnityEngine
 			Input.NextFrame();
 
 			List<MonoBehaviour> behaviours = Behaviours();
-			foreach( MonoBehaviour behaviour in behaviours.Where( b => !b.awoken ) )
-			{
-				behaviour.awoken = true;
-				behaviour.Call( "Awake" );
-			}
+			behaviours.ForEach( Wake );
 			behaviours.ForEach( Begin );
 			foreach( MonoBehaviour behaviour in Behaviours() )
 			{
@@ -178,8 +174,17 @@ namespace UnityEngine
 			return Objects.SelectMany( o => o.components.OfType<MonoBehaviour>() ).ToList();
 		}
 
+		static void Wake( MonoBehaviour behaviour )
+		{
+			if( !behaviour.awoken )
+			{
+				behaviour.awoken = true;
+				behaviour.Call( "Awake" );
+			}
+		}
+
 		/// <summary>
-		/// Awake, then Start, each once, for a behaviour whose object is active.
+		/// Awake if it has not run, then Start, once, for a behaviour whose object is active.
 		/// </summary>
 		static void Begin( MonoBehaviour behaviour )
 		{
@@ -187,11 +192,7 @@ namespace UnityEngine
 			{
 				return;
 			}
-			if( !behaviour.awoken )
-			{
-				behaviour.awoken = true;
-				behaviour.Call( "Awake" );
-			}
+			Wake( behaviour );
 			behaviour.started = true;
 			behaviour.Call( "Start" );
 		}

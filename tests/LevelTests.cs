@@ -166,18 +166,28 @@ public class LevelTests
 		Assert.Equal( "ANGST: 0%", LabelStartingWith( "ANGST" ) );
 	}
 
+	/// <summary>
+	/// Taps Space when tapNow says so, else runs the other command, until the level changes;
+	/// returns the last text of the label that starts with score.
+	/// </summary>
+	static string PlayToTheEnd( string score, Func<bool> tapNow, string otherwise )
+	{
+		string level = Application.loadedLevelName;
+		string label = null;
+		for( int step = 0; step < 5000 && Application.loadedLevelName == level; step++ )
+		{
+			label = LabelStartingWith( score );
+			Do( tapNow() ? "tap Space" : otherwise );
+		}
+		return label;
+	}
+
 	[Fact]
 	public void BufferPlayedToTheEndStoresTheBufferDelta()
 	{
 		UnityEngine.Random.seed = 1;
 		Program.Start( "buffer" );
-		string futility = null;
-		for( int frame = 0; frame < 5000 && Application.loadedLevelName == "buffer"; frame++ )
-		{
-			futility = LabelStartingWith( "FUTILITY" );
-			bool behind = Drawn( "buffer bar" ).rect.width - Drawn( "playback bar" ).rect.width > 49;
-			Do( behind ? "tap Space" : "wait 0.02" );
-		}
+		string futility = PlayToTheEnd( "FUTILITY", () => Drawn( "buffer bar" ).rect.width - Drawn( "playback bar" ).rect.width > 49, "wait 0.02" );
 		Assert.Equal( "FUTILITY: " + Scoring._futility + "%", futility );
 		Assert.InRange( Scoring._futility, 1, 65534 );
 	}
@@ -196,13 +206,7 @@ public class LevelTests
 	public void PowerKeptInTheBandBootsAndStoresWill()
 	{
 		Program.Start( "power" );
-		string will = null;
-		for( int frame = 0; frame < 5000 && Application.loadedLevelName == "power"; frame++ )
-		{
-			will = LabelStartingWith( "WILL" );
-			float markerTop = Engine.Draws.Where( d => d.texture == "threshold" ).Last().rect.y;
-			Do( markerTop > 160 ? "tap Space" : "wait 0.1" );
-		}
+		string will = PlayToTheEnd( "WILL", () => Drawn( "threshold" ).rect.y > 160, "wait 0.1" );
 		Assert.Equal( "WILL TO LIVE: " + Scoring._will + "%", will );
 		Assert.InRange( Scoring._will, 1, 99 );
 	}

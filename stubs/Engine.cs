@@ -10,8 +10,9 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// The host's handle on the stand-in. One frame is 0.02 s of game time: Awake for new
-	/// behaviours, then Start, Update, coroutines, a 2D physics step and one OnGUI pass, and last
-	/// the level load that Application.LoadLevel asked for. Only active objects take part.
+	/// behaviours, then Start, Update, coroutines, a 2D physics step and one OnGUI pass (two in a
+	/// frame with a click), and last the level load that Application.LoadLevel asked for. Only
+	/// active objects take part.
 	/// </summary>
 	public static class Engine
 	{
@@ -152,16 +153,20 @@ namespace UnityEngine
 
 			Physics2D.Step();
 
-			GUI.BeginPass();
-			foreach( MonoBehaviour behaviour in Behaviours() )
+			// In a frame with a click, a first pass without it finds whether a modal window is drawn.
+			for( int pass = GUI.pendingClick == null ? 1 : 0; pass < 2; pass++ )
 			{
-				if( behaviour.started && behaviour.gameObject.active )
+				GUI.BeginPass( pass == 1 );
+				foreach( MonoBehaviour behaviour in Behaviours() )
 				{
-					GUI.backgroundColor = Color.white;
-					behaviour.Call( "OnGUI" );
+					if( behaviour.started && behaviour.gameObject.active )
+					{
+						GUI.backgroundColor = Color.white;
+						behaviour.Call( "OnGUI" );
+					}
 				}
+				GUI.EndPass();
 			}
-			GUI.EndPass();
 
 			if( pendingLevel >= 0 )
 			{

@@ -81,8 +81,8 @@ namespace UnityEngine
 		public static void DrawTexture( Rect position, Texture image ) { Add( "Texture", position, null, image ); }
 
 		/// <summary>
-		/// True once, in the pass after a click on it. While a modal window shows, only buttons in
-		/// a window take clicks.
+		/// True once, in the pass after a click on it. While the frame's GUI draws a modal window,
+		/// only buttons in a window take clicks.
 		/// </summary>
 		public static bool Button( Rect position, string text )
 		{
@@ -117,11 +117,14 @@ namespace UnityEngine
 			return onScreen;
 		}
 
-		internal static void BeginPass()
+		/// <summary>
+		/// A pass without the click only finds whether a modal window is drawn.
+		/// </summary>
+		internal static void BeginPass( bool withClick )
 		{
 			draws = new List<Draw>();
-			click = pendingClick;
-			pendingClick = null;
+			click = withClick ? pendingClick : null;
+			pendingClick = withClick ? null : pendingClick;
 			modalDrawn = false;
 		}
 

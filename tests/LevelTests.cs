@@ -121,11 +121,24 @@ public class LevelTests
 	static void PickNetworkAndType( string network, string password )
 	{
 		Click( Drawn( network ) );
+		Type( password );
+	}
+
+	static GUI.Draw Hint( char letter )
+	{
+		return Engine.Draws.First( d => d.text == letter.ToString() && d.rect.y == 248 );
+	}
+
+	/// <summary>
+	/// Each letter from the hint to its slot, then LOGIN.
+	/// </summary>
+	static void Type( string password )
+	{
 		for( int i = 0; i < password.Length; i++ )
 		{
 			if( password[i] != ' ' )
 			{
-				Click( Engine.Draws.First( d => d.text == password[i].ToString() && d.rect.y == 248 ) );
+				Click( Hint( password[i] ) );
 				Click( Engine.Draws.Where( d => d.kind == "Button" && d.rect.y == 306 ).ElementAt( password.Take( i ).Count( c => c != ' ' ) ) );
 			}
 		}
@@ -153,16 +166,41 @@ public class LevelTests
 		Assert.Equal( "Window", Drawn( "Password Rejected" ).kind );
 	}
 
+	/// <summary>
+	/// The frames after 59.9 s until OUT OF TIME! opens are counted, then played again with a
+	/// click on a hint letter in the last one.
+	/// </summary>
 	[Fact]
-	public void WifiTimeLimitOpensOutOfTimeAndTryAgainRestartsTheCount()
+	public void WifiTimeLimitOpensOutOfTimeWhichBlocksClicksAndTryAgainRestartsTheCount()
 	{
-		Program.Start( "wifi" );
-		Do( "wait 59.9" );
-		Assert.DoesNotContain( Engine.Draws, d => d.text == "OUT OF TIME!" );
-		Do( "wait 0.2" );
-		Click( Drawn( "TRY AGAIN" ) );
+		Action toTheLastSecond = () =>
+		{
+			Program.Start( "wifi" );
+			Click( Drawn( "Guest WiFi" ) );
+			Do( "wait 59.9" );
+		};
+		toTheLastSecond();
+		int frames = 0;
+		for( ; !Engine.Draws.Any( d => d.text == "OUT OF TIME!" ); frames++ )
+		{
+			Do( "wait 0.02" );
+		}
+		Assert.True( frames > 0 );
+
+		toTheLastSecond();
+		for( int i = 1; i < frames; i++ )
+		{
+			Do( "wait 0.02" );
+		}
+		Click( Hint( 't' ) );
+		Assert.Equal( "Window", Drawn( "OUT OF TIME!" ).kind );
 		Do( "wait 0.02" );
+		Assert.Equal( Color.white, Hint( 't' ).color );
+
+		Click( Drawn( "TRY AGAIN" ) );
+		Type( "guest" );
 		Assert.DoesNotContain( Engine.Draws, d => d.text == "OUT OF TIME!" );
+		Assert.Equal( "Window", Drawn( "Password Accepted" ).kind );
 		Assert.Equal( "ANGST: 0%", LabelStartingWith( "ANGST" ) );
 	}
 

@@ -225,11 +225,12 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The cable starts at the origin and drifts right; port i takes cable i.
+	/// The cable starts at the origin and drifts right; port i takes cable i. The ports' catch
+	/// areas meet, so a cable that falls to x = 2 between the top and the bottom port reaches one.
 	/// </summary>
 	static void Cable()
 	{
-		float[] heights = { 1.5f, -1, -5 };
+		float[] heights = { 1.5f, -0.25f, -2 };
 		for( int i = 0; i < heights.Length; i++ )
 		{
 			PortBehavior port = Make<PortBehavior>( "port" + i, 2, heights[i] );

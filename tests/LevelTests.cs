@@ -259,21 +259,21 @@ public class LevelTests
 	}
 
 	/// <summary>
-	/// Waits for the cable to hang ready, taps Space the given times half a second apart, and waits
-	/// until the cable has plugged in or missed.
+	/// Waits the given seconds, 2.1 by default, for the cable to hang ready, taps Space the given
+	/// times half a second apart, and waits until the cable has plugged in or missed.
 	/// </summary>
-	static void FlyCable( int taps )
+	static void FlyCable( int taps, string wait = "2.1" )
 	{
 		CableControl cable = GameObject.Find( "cable" ).GetComponent<CableControl>();
 		int port = cable.PortNumber;
-		Do( "wait 2.1" );
+		Do( "wait " + wait );
 		for( int i = 0; i < taps; i++ )
 		{
 			Do( "tap Space", "wait 0.5" );
 		}
-		for( int i = 0; i < 50 && cable.PortNumber == port; i++ )
+		for( int i = 0; i < 250 && cable.PortNumber == port; i++ )
 		{
-			Do( "wait 0.1" );
+			Do( "wait 0.02" );
 		}
 	}
 
@@ -286,7 +286,8 @@ public class LevelTests
 		FlyCable( 0 );
 		Assert.Equal( "RAGE: 25%", LabelStartingWith( "RAGE" ) );
 		Assert.Equal( 2, Engine.Objects.Count( o => o.name == "plugged in(Clone)" ) );
-		FlyCable( 2 );
+		// One tap this late once sent the cable between the middle and the bottom port.
+		FlyCable( 1, "2.8" );
 		Assert.Equal( "RAGE: 75%", LabelStartingWith( "RAGE" ) );
 
 		Do( "wait 2.1" );

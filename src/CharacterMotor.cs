@@ -11,9 +11,15 @@ public abstract class CharacterMotor : MonoBehaviour
 	/// </summary>
 	public Vector3 desiredMovementDirection;
 	/// <summary>
-	/// World-space facing; a length of 1 faces it fully, 0 faces along the movement.
+	/// World-space facing; a length of 1 faces it fully, 0 faces along the movement. A longer
+	/// vector is shortened to length 1.
 	/// </summary>
-	public Vector3 desiredFacingDirection;
+	public Vector3 desiredFacingDirection
+	{
+		get { return facing; }
+		set { facing = value.magnitude > 1 ? value.normalized : value; }
+	}
+	Vector3 facing;
 
 	public float maxVelocityChange = 10;
 	public float gravity = 20;

@@ -372,12 +372,15 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void WalkBuddyStopsAtItsDistanceAndHeroTurnsToTheAxes()
+	public void WalkBuddyFacesTheHeroStopsAtItsDistanceAndHeroTurnsToTheAxes()
 	{
 		Program.Start( "walk" );
 		Transform hero = GameObject.Find( "hero" ).transform;
 		Transform buddy = GameObject.Find( "buddy" ).transform;
-		Do( "wait 4" );
+		Do( "wait 0.4" );
+		Assert.True( Vector3.Distance( buddy.forward, new Vector3( -1, 0, 0 ) ) < 0.01f );
+		Assert.True( Vector3.Distance( hero.position, buddy.position ) > 3 );
+		Do( "wait 3.6" );
 		Assert.InRange( Vector3.Distance( hero.position, buddy.position ), 1.99f, 2.02f );
 
 		Do( "axis Horizontal2 -1", "wait 1" );

@@ -68,11 +68,21 @@ void Swap( int subjectA , int subjectB )
 
 void Randomize()
 {
+    int swaps = 0;
     for( int x = 0 ; x < 9 ; x++ )
     {
-        int target = (int)(Random.value * 9 );         
+        // Random.value can return 1.0, which would give index 9; it wraps to 0.
+        int target = (int)(Random.value * 9 ) % 9;         
         
+        if( target != x ) swaps++;
         Swap( x , target );
+    }
+    // Each legal move is one swap that moves tile 9 by one spot, so a board can be solved only when
+    // the swap count is as even or odd as tile 9's distance from (2, 2), and so as its x + y; else
+    // tiles 1 and 2 trade places.
+    if( ( swaps + (int)( ( nineObject.transform.position.x + nineObject.transform.position.y ) / cubeSize ) ) % 2 != 0 )
+    {
+        Swap( 0 , 1 );
     }
 }
 
@@ -222,7 +232,8 @@ void Update ()
 		}
 		else if(nineClicked){
 			// A swap happens only when the clicked tile's Under() value appears in the neighbour
-			// list for the spot recorded for tile 9.
+			// list for tile 9's spot, read again as tile 9 may have moved since it was clicked.
+			underNine = nineObject.GetComponent<PrototypeCube>().Under();
 			switch (underNine) {
 			case 1:
 				for(int i = 0; i < NeighborList1.Count;i++){
@@ -320,8 +331,8 @@ void Update ()
 
 		}
 		}
-	// This runs every frame, so while the board stays solved the score gains 53 each frame.
-	if (CheckWin ()) 
+	// The score gains 53 once, on the frame the board is first seen solved.
+	if (CheckWin () && !youWin.activeSelf) 
 	{
 		GameObject tmp = GameObject.FindGameObjectWithTag ("SCORING");
 		tmp.GetComponent<ScoringBehavior>()._futility += 53;

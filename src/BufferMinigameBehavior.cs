@@ -102,7 +102,10 @@ public class BufferMinigameBehavior : MonoBehaviour {
 	
 	void OnGUI() {
 		if(bCrashed == true) {
-			NoiseIndex += Time.deltaTime*2;
+			// OnGUI runs for each event of a frame, and only the repaint moves the noise on.
+			if(Event.current.type == EventType.Repaint) {
+				NoiseIndex += Time.deltaTime*2;
+			}
 			// Advances two noise frames per second, wrapping over the array; NoiseTex must not be
 			// empty.
 			GUI.DrawTexture(new Rect(0, 0, 800, 450), NoiseTex[(int) NoiseIndex % NoiseTex.Length]);

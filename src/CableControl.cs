@@ -83,7 +83,7 @@ public class CableControl : MonoBehaviour
 				
 				rigidbody2D.AddForce(Vector2.up * FlapForce);
 			}
-			else if(Mathf.Abs(rigidbody2D.velocity.y) > MaxSpeed)
+			else if(Mathf.Abs(rigidbody2D.velocity.y) > MaxUpSpeed)
 			{
 				// Lower to our velocity limit.
 				rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, Mathf.Sign(rigidbody2D.velocity.y) * MaxUpSpeed);

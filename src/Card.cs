@@ -17,6 +17,11 @@ public class Card : MonoBehaviour {
 	/// </summary>
 	private float cardUpTimeOut;///which time will it be down
 	private bool waitingToDelete;
+	/// <summary>
+	/// The card this one matched, kept at the match because the board's last clicked card changes
+	/// with the next click.
+	/// </summary>
+	private GameObject partner;
 	public bool done;
 	
 	public Material cardDoneMaterial;
@@ -45,10 +50,10 @@ public class Card : MonoBehaviour {
 		if(Time.timeSinceLevelLoad >= cardUpTimeOut && cardUpTimeOut > 0 ){
 			renderer.enabled = false;
 			if(waitingToDelete == true){
-				memoryBoard.GetComponent<MemoryBoard>().lastClickedCardObject.renderer.material = cardDoneMaterial;
-				memoryBoard.GetComponent<MemoryBoard>().lastClickedCardObject.collider.isTrigger = false;
-				memoryBoard.GetComponent<MemoryBoard>().lastClickedCardObject.GetComponent<Card>().done = true;
-				memoryBoard.GetComponent<MemoryBoard>().lastClickedCardObject.renderer.enabled = true;
+				partner.renderer.material = cardDoneMaterial;
+				partner.collider.isTrigger = false;
+				partner.GetComponent<Card>().done = true;
+				partner.renderer.enabled = true;
 				
 				// The matched card becomes the last clicked, so it can still be paired against.
 				memoryBoard.GetComponent<MemoryBoard>().lastClickedCard = cardNumber;
@@ -73,6 +78,7 @@ public class Card : MonoBehaviour {
 		if(lastClicked >= 0 && lastClicked%5 == cardNumber%5 && lastClicked != cardNumber){
 			Debug.Log("foo");
 			memoryBoard.GetComponent<MemoryBoard>().pairsFound ++;
+			partner = memoryBoard.GetComponent<MemoryBoard>().lastClickedCardObject;
 			waitingToDelete = true;
 			return;
 		}

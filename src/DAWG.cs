@@ -245,7 +245,10 @@ class DAWG
         }
 
         //basic version does this at end because we need to basically ReplaceOrRegister all the leftover states.
-        ReplaceOrRegister( graph[0] );
+        if( graph[0].HasChildren() )
+        {
+            ReplaceOrRegister( graph[0] );
+        }
 
         //set register to null to prevent potential effects post-generation       
         this.register = null;

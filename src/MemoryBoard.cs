@@ -56,14 +56,14 @@ public class MemoryBoard : MonoBehaviour
 	{
 		for (int i = 0; i < 5; i++)
 		{
-			// Random.value can return 1.0, which would give index 5 and go out of range.
-			int swapSpot = (int)(Random.value * 5.0);
+			// Random.value can return 1.0, which would give index 5; it wraps to 0.
+			int swapSpot = (int)(Random.value * 5.0) % 5;
 			Swap(i, swapSpot, true);
 		}
 		
 		for (int i = 0; i < 5; i++)
 		{
-			int swapSpot2 = (int)(Random.value * 5.0);
+			int swapSpot2 = (int)(Random.value * 5.0) % 5;
 			Swap(i, swapSpot2, false);
 		}
 	}

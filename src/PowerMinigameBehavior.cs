@@ -106,7 +106,7 @@ public class PowerMinigameBehavior : MonoBehaviour {
 	void OnGUI() {
 		GUI.DrawTexture(new Rect(0, 0, 96, PowerBarHeight), PowerBarTex);
 		
-		GUI.DrawTexture(new Rect(24, ThresholdPercentMin*PowerBarHeight, 48, (ThresholdPercentMax - ThresholdPercentMin)*PowerBarHeight), ThresholdTex);
+		GUI.DrawTexture(new Rect(24, PowerBarHeight - ThresholdPercentMax*PowerBarHeight, 48, (ThresholdPercentMax - ThresholdPercentMin)*PowerBarHeight), ThresholdTex);
 		// The marker is drawn from the bottom, so a higher percent sits higher on screen.
 		GUI.DrawTexture(new Rect(0, PowerBarHeight - _PlayBarPercent*PowerBarHeight, 96, ThresholdHeight), ThresholdTex);
 		

@@ -16,6 +16,22 @@ namespace UnityEngine
 		Bold
 	}
 
+	public enum EventType
+	{
+		Layout,
+		Repaint
+	}
+
+	/// <summary>
+	/// What the OnGUI pass is for: the pass without the click in a frame with one only lays out, and
+	/// the frame's last pass, whose draws are kept, repaints.
+	/// </summary>
+	public class Event
+	{
+		public static Event current { get; } = new Event();
+		public EventType type;
+	}
+
 	public class GUIStyleState
 	{
 		public Color textColor;
@@ -126,6 +142,7 @@ namespace UnityEngine
 			click = withClick ? pendingClick : null;
 			pendingClick = withClick ? null : pendingClick;
 			modalDrawn = false;
+			Event.current.type = withClick ? EventType.Repaint : EventType.Layout;
 		}
 
 		internal static void EndPass()

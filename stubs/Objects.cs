@@ -67,6 +67,8 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
+		public bool activeSelf { get { return active; } }
+
 		public void SetActive( bool value )
 		{
 			active = value;

@@ -256,6 +256,10 @@ public class LevelTests
 		// The level's first frame and 50 more, each 0.02 s at 20 a second: 100 - 20.4.
 		Do( "wait 1" );
 		Assert.Equal( "WILL TO LIVE: 79%", LabelStartingWith( "WILL" ) );
+		// The band is drawn where the marker's y counts as inside, from 80 to 200.
+		Rect band = Engine.Draws.First( d => d.texture == "threshold" ).rect;
+		Assert.Equal( 80, band.y, 3 );
+		Assert.Equal( 200, band.y + band.height, 3 );
 	}
 
 	/// <summary>
@@ -311,6 +315,11 @@ public class LevelTests
 		Assert.True( Card( 1 ).enabled && Card( 6 ).enabled );
 		Assert.Equal( "done", Card( 6 ).material.name );
 		Assert.Equal( "done", Card( 1 ).material.name );
+
+		// A card turned up while a pair is still shown is not the pair's.
+		Do( "press card2", "press card7", "press card3", "wait 1.1" );
+		Assert.Equal( "done", Card( 2 ).material.name );
+		Assert.Equal( "face 3", Card( 3 ).material.name );
 	}
 
 	[Fact]
@@ -365,10 +374,37 @@ public class LevelTests
 		Assert.Equal( new Vector3( 0, 0, 0 ), Tile( 1 ) );
 		Assert.Null( GameObject.Find( "youWin" ) );
 
-		Do( "click 500 300", "click 500 200", "wait 0.02" );
+		// Once 9 has moved to (1, 1), the tile at (2, 0) beside its old spot is not beside it.
+		Do( "click 500 300", "click 400 300", "click 500 400" );
+		Assert.Equal( new Vector3( 1, 1, 0 ), Tile( 9 ) );
+		Do( "click 500 300", "click 500 200", "wait 0.1" );
 		Assert.Equal( new Vector3( 2, 2, 0 ), Tile( 9 ) );
 		Assert.NotNull( GameObject.Find( "youWin" ) );
-		Assert.True( Scoring._futility >= 53 );
+		Assert.Equal( 53, Scoring._futility );
+	}
+
+	/// <summary>
+	/// This seed's swaps alone leave a board that can't be solved. Listed by spot 3x + y, tiles 1 to
+	/// 8 of a board that can be solved stand in the wrong order an even number of times.
+	/// </summary>
+	[Fact]
+	public void PuzzleShufflesOnlyToBoardsThatCanBeSolved()
+	{
+		UnityEngine.Random.seed = 3;
+		Program.Start( "puzzle" );
+		Do( "wait 0.02" );
+		int[] bySpot = new int[9];
+		for( int n = 1; n <= 9; n++ )
+		{
+			bySpot[(int)Tile( n ).x * 3 + (int)Tile( n ).y] = n;
+		}
+		int[] tiles = bySpot.Where( n => n != 9 ).ToArray();
+		int wrongOrder = 0;
+		for( int a = 0; a < tiles.Length; a++ )
+		{
+			wrongOrder += tiles.Skip( a + 1 ).Count( b => b < tiles[a] );
+		}
+		Assert.Equal( 0, wrongOrder % 2 );
 	}
 
 	[Fact]

@@ -129,9 +129,6 @@ public class MainGameBehavior : MonoBehaviour {
 		
 		GUI.DrawTexture(new Rect(_PasswordLeft, _PasswordTop, 402, 300), PasswordBackgroundTex);
 	
-		GUIStyle r = new GUIStyle(GUI.skin.label);
-		r.fontStyle = FontStyle.Bold;
-		
 			GUI.Label(new Rect(_PasswordLeft + 20, _PasswordTop + 20, 320, 40), "CONNECTING TO: \"" + SSIDList.names[chosenID] + "\"...");
 			
 			GUI.Box(new Rect(_PasswordLeft + 20, _PasswordTop + 54, 362, 50), "Hint:", boxTitleStyle);

@@ -119,9 +119,6 @@ public class PowerMinigameBehavior : MonoBehaviour {
 		
 		GUI.DrawTexture(new Rect(180 - (_bButtonDown==true?16:0), 112 - (_bButtonDown==true?16:0), 128, 128), HandTex);
 		
-		GUIStyle r = new GUIStyle(GUI.skin.label);
-		r.fontStyle = FontStyle.Bold;
-		
 		// Stage 1
 		if(_bFinished == false) {
 			GUI.Label(new Rect(180, 280, 256, 48), "BOOTING...");

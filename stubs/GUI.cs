@@ -56,7 +56,6 @@ namespace UnityEngine
 	public class GUISkin
 	{
 		public GUIStyle box = new GUIStyle();
-		public GUIStyle label = new GUIStyle();
 	}
 
 	public static class GUI

@@ -207,8 +207,6 @@ public class MainGameBehavior : MonoBehaviour {
 	}
 	
 	bool CheckPassword() {
-		int spaces = 0;
-		
 		string currPass = GetString(passwordLetters);
 		string currLock = GetString(lockedLetters);
 		
@@ -216,9 +214,8 @@ public class MainGameBehavior : MonoBehaviour {
 		
 		// Check
 		for(int i = 0; i < lockedLetters.Length; i++) {
-			// spaces stays zero, so this is a position-by-position match that includes the copied
-			// spaces.
-			if(passwordLetters[i + spaces] != lockedLetters[i]) {
+			// A position-by-position match that includes the spaces copied into lockedLetters.
+			if(passwordLetters[i] != lockedLetters[i]) {
 				Debug.Log("password rejected at letter " + lockedLetters[i]);
 				return false;
 			}

@@ -18,7 +18,7 @@ public class FlappCableBehavior : MonoBehaviour {
 		}
 		
 		// The camera keeps its x and z and follows this object's height.
-		Vector3 pos = MainCamera.camera.transform.position;
+		Vector3 pos = MainCamera.transform.position;
 		pos.Set(MainCamera.transform.position.x, transform.position.y, MainCamera.transform.position.z);
 		MainCamera.transform.position = pos;
 	}
